@@ -507,6 +507,8 @@ namespace POSSession{
 				sender.Close();
 			}catch (Exception ex){
 				MessageBox.Show("Ana makine ile baglantida hata olustu. Lutfen yeniden deneyiniz.");
+				//Mono, Load icinde kapanan formun menusunu yeniden kurmaya calisip hata veriyor
+				Menu = null;
 				Close();
 			}
 		}
@@ -643,6 +645,7 @@ namespace POSSession{
 					for(int i=0;i<x;i++)
 						cmbGarson.Items.Add(garsonlar[i]);
 					tem.Show();
+					tem.BringToFront();
 				}
 				else
 					MessageBox.Show("Sectiginiz masa su an dolu, yeni bir masa seciniz.");
@@ -681,6 +684,7 @@ namespace POSSession{
 				return;
 			int x = short.Parse(lstAcikMasalar.Items[i].ToString());
 			((FrmSiparisEkrani)siparisEkranlari[x]).Show();
+			((FrmSiparisEkrani)siparisEkranlari[x]).BringToFront();
 
 
 		}

@@ -179,8 +179,8 @@ namespace POSSession
 			for (i=0; i<availableMasalar.Count; i++)
 			{
 				cmbMasa.Items.Add(availableMasalar[i]);
+				maximumMasaNumarasi = Math.Max(maximumMasaNumarasi, short.Parse((string) availableMasalar[i]));
 			}
-			maximumMasaNumarasi = short.Parse((string) availableMasalar[i-1]);
 			//FORM INSTANCE YARATMA BLOK
 
 			siparisEkranlari.Add(new FrmSiparisEkrani());
@@ -355,6 +355,7 @@ namespace POSSession
 				}
 
 				siparisEkrani.Show();
+				siparisEkrani.BringToFront();
 			}
 			catch (Exception)
 			{
@@ -404,6 +405,7 @@ namespace POSSession
 			}
 			FrmSiparisEkrani siparisEkrani = (FrmSiparisEkrani) siparisEkranlari[(int) (short.Parse(lstAcikMasalar.Items[selectedIndex].ToString()))];
 			siparisEkrani.Show();
+			siparisEkrani.BringToFront();
 		}
 
 		private void mnCikisKomutu_Click(object sender, System.EventArgs e)

@@ -134,6 +134,7 @@ namespace POSSession
 
 			siparis = (FrmSiparisEkrani) FrmAcilisEkrani.acilisEkrani.siparisEkranlari[selectedMasa];
 			siparis.Show();
+			siparis.BringToFront();
 		}
 	}
 }

@@ -5,6 +5,7 @@ using System.Text;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
+using System.IO;
 
 namespace POSSession
 {
@@ -156,7 +157,24 @@ namespace POSSession
 			//load anamenü values
 			foreach(SubMenuClass smc in FrmAcilisEkrani.acilisEkrani.menu.anaMenu)
 				cmbMenu.Items.Add(smc.subMenuName);
+			connectionBilgileriOku();
+		}
 
+		void connectionBilgileriOku()
+		{
+			try
+			{
+				FileStream connectionMenuFileStream = new FileStream("\\POSSession\\connection.txt", FileMode.Open, FileAccess.Read);
+				StreamReader connectionMenuStream = new StreamReader(connectionMenuFileStream);
+				this.hostIp=connectionMenuStream.ReadLine();
+				this.port=short.Parse (connectionMenuStream.ReadLine());
+				connectionMenuStream.Close();
+				connectionMenuFileStream.Close();
+			}
+			catch (Exception)
+			{
+				MessageBox.Show ("hata connectionBilgileriOku() da");
+			}
 		}
 
 		private void cmbMenu_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -214,6 +232,7 @@ namespace POSSession
 			garsonId = garsonIdBul(garson);
 			siparisGonder();
 			FrmAcilisEkrani.acilisEkrani.Show();
+			FrmAcilisEkrani.acilisEkrani.BringToFront();
 		}
 
 		private void btnIptal_Click(object sender, System.EventArgs e)
@@ -223,6 +242,7 @@ namespace POSSession
 				masaKapat();
 			else if(res.Equals("No"))
 				FrmAcilisEkrani.acilisEkrani.Show();
+			FrmAcilisEkrani.acilisEkrani.BringToFront();
 		}
 
 		private int garsonIdBul(string name)
@@ -276,6 +296,7 @@ namespace POSSession
 
 
 			FrmAcilisEkrani.acilisEkrani.Show();
+			FrmAcilisEkrani.acilisEkrani.BringToFront();
 		}
 
 		private void btnDegistir_Click(object sender, System.EventArgs e)

@@ -172,6 +172,7 @@ namespace POSSession
 				
 				ekran = (FrmSiparisEkrani) (FrmAcilisEkrani.acilisEkrani.siparisEkranlari[masa]);
 				ekran.Show();
+				ekran.BringToFront();
 			}
 			else
 				MessageBox.Show("Sectiginiz masa dolu, lutfen yeni bir masa seciniz.");

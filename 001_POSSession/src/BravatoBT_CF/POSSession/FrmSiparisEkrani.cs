@@ -358,6 +358,7 @@ namespace POSSession
 			sonListeDoldur();
 			siparisGonder();
 			FrmAcilisEkrani.acilisEkrani.Show();
+			FrmAcilisEkrani.acilisEkrani.BringToFront();
 		}
 
 		private void btnIptal_Click(object sender, System.EventArgs e)
@@ -370,6 +371,7 @@ namespace POSSession
 			else if(messageBoxYorum.Equals("No"))
 			{
 				FrmAcilisEkrani.acilisEkrani.Show();
+				FrmAcilisEkrani.acilisEkrani.BringToFront();
 			}
 		}
 
@@ -437,6 +439,7 @@ namespace POSSession
 			fark.Clear();
 			topluListe.Clear();
 			FrmAcilisEkrani.acilisEkrani.Show();
+			FrmAcilisEkrani.acilisEkrani.BringToFront();
 		}
 
 		private void btnDegistir_Click(object sender, System.EventArgs e)
