@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -31,7 +32,7 @@ public class Terminal
 				anaMakine.Baslat(++sonPort);
 				break;
 			}
-			catch(Exception)
+			catch(SocketException) when (sonPort < 13000)
 			{
 			}
 		}
