@@ -18,13 +18,14 @@ public class Terminal
 	static int sonPort = 12000;
 	public static string anaMakineVerisi = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "anamakine.txt");
 	public AnaMakineSunucu anaMakine;
-	public StringWriter anaMakineCiktisi = new StringWriter();
+	StringWriter anaMakineCiktisi = new StringWriter();
+	TextWriter anaMakineYazici;
 	public ArrayList mesajlar = ArrayList.Synchronized(new ArrayList());
 	public DialogResult cevap = DialogResult.OK;
 
 	public Terminal(string baglantiDosyasi, bool eskiSiparis)
 	{
-		anaMakine = new AnaMakineSunucu(anaMakineVerisi, eskiSiparis, TextWriter.Synchronized(anaMakineCiktisi));
+		anaMakine = new AnaMakineSunucu(anaMakineVerisi, eskiSiparis, anaMakineYazici = TextWriter.Synchronized(anaMakineCiktisi));
 		while(true)
 		{
 			try
@@ -120,7 +121,10 @@ public class Terminal
 	{
 		for(int i=0; i<100; i++)
 		{
-			string[] siparisler = anaMakineCiktisi.ToString().Split(new string[] { "Siparis" }, StringSplitOptions.RemoveEmptyEntries);
+			string cikti;
+			lock(anaMakineYazici)
+				cikti = anaMakineCiktisi.ToString();
+			string[] siparisler = cikti.Split(new string[] { "Siparis" }, StringSplitOptions.RemoveEmptyEntries);
 			if(siparisler.Length >= n)
 				return siparisler[n-1];
 			Thread.Sleep(50);
