@@ -485,9 +485,9 @@ namespace POSSession{
 
 
 			Socket sender = new Socket(AddressFamily.InterNetwork,SocketType.Stream,ProtocolType.Tcp);
-			IPEndPoint remote_ep = new IPEndPoint(IPAddress.Parse(hostIp), port);
 			
 			try{
+				IPEndPoint remote_ep = new IPEndPoint(IPAddress.Parse(hostIp), port);
 				sender.Connect(remote_ep);
 				
 				bytesSent = Encoding.ASCII.GetBytes(messageSent);
@@ -499,7 +499,7 @@ namespace POSSession{
 					bytesReceived = new byte[1024];
 					int bytes = sender.Receive(bytesReceived);
 					response = response + Encoding.ASCII.GetString(bytesReceived,0,bytes);
-					if(response.IndexOf("\n")>-1)
+					if(bytes == 0)
 						break;
 				}
 				serverdanGelenMenuparser(response);
@@ -565,7 +565,7 @@ namespace POSSession{
 					bytesReceived = new byte[1024];
 					int bytes = sender.Receive(bytesReceived);
 					response = response + Encoding.ASCII.GetString(bytesReceived,0,bytes);
-					if(response.IndexOf("\n")>-1)
+					if(bytes == 0 || response.IndexOf("\n")>-1)
 						break;
 				}
 				response = response.Substring(0,1);

@@ -15,7 +15,7 @@ using Xunit;
 //a scenario runs on the program's UI thread once the start screen shows, message boxes are answered and kept.
 public class Terminal
 {
-	static int sonPort = 12000;
+	public static int sonPort = 12000;
 	public static string anaMakineVerisi = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "anamakine.txt");
 	public AnaMakineSunucu anaMakine;
 	StringWriter anaMakineCiktisi = new StringWriter();
@@ -23,9 +23,9 @@ public class Terminal
 	public ArrayList mesajlar = ArrayList.Synchronized(new ArrayList());
 	public DialogResult cevap = DialogResult.OK;
 
-	public Terminal(string baglantiDosyasi, bool eskiSiparis)
+	public Terminal(string baglantiDosyasi, bool eskiSiparis, string veri = null)
 	{
-		anaMakine = new AnaMakineSunucu(anaMakineVerisi, eskiSiparis, anaMakineYazici = TextWriter.Synchronized(anaMakineCiktisi));
+		anaMakine = new AnaMakineSunucu(veri ?? anaMakineVerisi, eskiSiparis, anaMakineYazici = TextWriter.Synchronized(anaMakineCiktisi));
 		while(true)
 		{
 			try

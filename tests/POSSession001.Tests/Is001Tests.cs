@@ -1,4 +1,7 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using POSSession;
 using Xunit;
 using static Terminal;
@@ -21,6 +24,19 @@ public class Is001Tests : OrtakIsler
 			Assert.Equal(6, f.menu.anaMenu.Count);
 			Assert.Equal("Kebaplar", ((SubMenuClass)f.menu.anaMenu[1]).subMenuName);
 		});
+		//a menu longer than one received piece
+		string veri = Path.Combine(Path.GetTempPath(), "buyukmenu.txt");
+		string metin = File.ReadAllText(anaMakineVerisi).Replace("\n6\nCorbalar", "\n7\nCorbalar") + "Kahvaltilar\n40\n";
+		for(int i=60; i<100; i++)
+			metin += i + "\nKahvalti Tabagi " + i + "\n8\n";
+		File.WriteAllText(veri, metin);
+		t = new Terminal("/Program Files/POSSession/connection.txt", false, veri);
+		t.Calistir(delegate(FrmAcilisEkrani f)
+		{
+			Assert.Equal(metin, File.ReadAllText("/Program Files/POSSession/config.txt"));
+			Assert.Equal(40, ((SubMenuClass)f.menu.anaMenu[6]).subMenuContents.Count);
+		});
+		Assert.Empty(t.mesajlar);
 	}
 
 	[Fact]
@@ -29,8 +45,11 @@ public class Is001Tests : OrtakIsler
 		t.anaMakine.Durdur();
 		bool acikKaldi = false;
 		t.Calistir(delegate(FrmAcilisEkrani f) { acikKaldi = true; });
+		//no connection.txt
+		File.Delete("/Program Files/POSSession/connection.txt");
+		t.Calistir(delegate(FrmAcilisEkrani f) { acikKaldi = true; });
 		Assert.False(acikKaldi);
-		Assert.Equal(new object[] { "Ana makine ile baglantida hata olustu. Lutfen yeniden deneyiniz." }, t.mesajlar.ToArray());
+		Assert.Equal(new object[] { "Ana makine ile baglantida hata olustu. Lutfen yeniden deneyiniz.", "hata connectionBilgileriOku() da", "Ana makine ile baglantida hata olustu. Lutfen yeniden deneyiniz." }, t.mesajlar.ToArray());
 	}
 
 	[Fact]
@@ -42,8 +61,23 @@ public class Is001Tests : OrtakIsler
 			MasaAc(f, "Ahmet", "3");
 			Assert.Contains("3", Ogeler(f, "cmbMasa").ToArray());
 			Assert.Empty(Ogeler(f, "lstAcikMasalar"));
+			//a main computer that closes without answering
+			t.anaMakine.Durdur();
+			TcpListener sessiz = new TcpListener(IPAddress.Loopback, sonPort);
+			sessiz.Start();
+			new Thread(delegate()
+			{
+				TcpClient c = sessiz.AcceptTcpClient();
+				StreamReader r = new StreamReader(c.GetStream());
+				r.ReadLine();
+				r.ReadLine();
+				c.Close();
+			}) { IsBackground = true }.Start();
+			MasaAc(f, "Ahmet", "4");
+			sessiz.Stop();
+			Assert.Empty(Ogeler(f, "lstAcikMasalar"));
 		});
-		Assert.Equal(new object[] { "Sectiginiz masa su an dolu, yeni bir masa seciniz." }, t.mesajlar.ToArray());
+		Assert.Equal(new object[] { "Sectiginiz masa su an dolu, yeni bir masa seciniz.", "Hocam olay availabLeControlda() da", "Sectiginiz masa su an dolu, yeni bir masa seciniz." }, t.mesajlar.ToArray());
 	}
 
 	[Fact]
@@ -54,8 +88,17 @@ public class Is001Tests : OrtakIsler
 			FrmSiparisEkrani s = MasaAc(f, "Mehmet", "12");
 			Ekle(s, "Corbalar", "Ezogelin Corbasi");
 			Tikla(s, "btnGonder");
+			Assert.NotNull(t.Siparis(1));
+			//main computer down: said so, and sent once it is back
+			t.anaMakine.Durdur();
+			Ekle(s, "Tatlilar", "Kunefe");
+			Tikla(s, "btnGonder");
+			t.anaMakine.Baslat(sonPort);
+			Tikla(s, "btnGonder");
 		});
 		Assert.Equal(": garson 2 Mehmet, masa 12\n  1 x 2 Ezogelin Corbasi @ 5\nToplam: 5\n", t.Siparis(1));
+		Assert.Equal(": garson 2 Mehmet, masa 12\n  1 x 31 Kunefe @ 12\nToplam: 12\n", t.Siparis(2));
+		Assert.Equal(new object[] { "Ana makine ile baglantida hata olustu, yeniden deneyiniz." }, t.mesajlar.ToArray());
 	}
 
 	[Fact]

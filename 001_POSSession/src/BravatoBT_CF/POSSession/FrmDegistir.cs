@@ -164,11 +164,14 @@ namespace POSSession
 				}
 
 				FrmAcilisEkrani.acilisEkrani.cmbMasa.Items.Clear();
+				lstMasa.Items.Clear();
 				j = FrmAcilisEkrani.acilisEkrani.availableMasalar.Count;
 				for(i=0 ; i < j ;i++ )
 				{
 					FrmAcilisEkrani.acilisEkrani.cmbMasa.Items.Add(FrmAcilisEkrani.acilisEkrani.availableMasalar[i]);
+					lstMasa.Items.Add(FrmAcilisEkrani.acilisEkrani.availableMasalar[i]);
 				}
+				masaNo = masa;
 				
 				ekran = (FrmSiparisEkrani) (FrmAcilisEkrani.acilisEkrani.siparisEkranlari[masa]);
 				ekran.Show();

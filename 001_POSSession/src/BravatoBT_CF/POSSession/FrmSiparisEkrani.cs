@@ -550,6 +550,10 @@ namespace POSSession
 			}
 			catch (Exception)
 			{
+				//gonderilemeyenler sonraki gonderimde yeniden gitsin
+				for(int i=0 ; i < fark.Count ; i++)
+					oncekiYemekIdleri.Remove(fark[i]);
+				MessageBox.Show("Ana makine ile baglantida hata olustu, yeniden deneyiniz.");
 			}
 			
 		}
