@@ -138,8 +138,22 @@ public abstract class OrtakIsler
 			Assert.Null(AcikForm<FrmDegistir>());
 			Ekle(s, "Tatlilar", "Baklava");
 			Tikla(s, "btnGonder");
+			Assert.NotNull(t.Siparis(1));
+			//a table, another table, then a waiter, in one change screen
+			Tikla(s, "btnDegistir");
+			FrmDegistir d = AcikForm<FrmDegistir>();
+			Sec(d, "lstMasa", "7");
+			Sec(d, "lstMasa", "8");
+			Assert.Same(s, f.siparisEkranlari[8]);
+			Assert.Equal(new string[] { "8" }, Ogeler(f, "lstAcikMasalar").ToArray());
+			Assert.Equal(Ogeler(f, "cmbMasa"), Ogeler(d, "lstMasa"));
+			Sec(d, "lstGarson", "Mehmet");
+			Assert.Equal("Mehmet", s.garson);
+			Ekle(s, "Tatlilar", "Kunefe");
+			Tikla(s, "btnGonder");
 		});
 		Assert.Contains("garson 3 Ayse, masa 4\n", t.Siparis(1));
+		Assert.Contains("garson 2 Mehmet, masa 8\n", t.Siparis(2));
 	}
 
 	[Fact]

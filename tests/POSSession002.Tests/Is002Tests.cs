@@ -41,8 +41,13 @@ public class Is002Tests : OrtakIsler
 			Assert.NotNull(t.Siparis(1));
 			Ekle(s, "Içecekler", "Ayran");
 			Tikla(s, "btnGonder");
+			Assert.NotNull(t.Siparis(2));
+			//main computer down
+			t.anaMakine.Durdur();
+			Tikla(s, "btnGonder");
 		});
 		Assert.Equal(" (eski): garson 2 Mehmet, masa 10\n  2 Ezogelin Corbasi\n", t.Siparis(1));
 		Assert.Equal(" (eski): garson 2 Mehmet, masa 10\n  2 Ezogelin Corbasi\n  51 Ayran\n", t.Siparis(2));
+		Assert.Equal(new object[] { "Ana makine ile baglantida hata olustu, yeniden deneyiniz." }, t.mesajlar.ToArray());
 	}
 }

@@ -126,11 +126,14 @@ namespace POSSession
 			}
 
 			FrmAcilisEkrani.acilisEkrani.cmbMasa.Items.Clear();
+			lstMasa.Items.Clear();
 			len = FrmAcilisEkrani.acilisEkrani.availableMasalar.Count;
 			for (i=0; i<len; i++)
 			{
 				FrmAcilisEkrani.acilisEkrani.cmbMasa.Items.Add(FrmAcilisEkrani.acilisEkrani.availableMasalar[i]);
+				lstMasa.Items.Add(FrmAcilisEkrani.acilisEkrani.availableMasalar[i]);
 			}
+			masaNo = selectedMasa;
 
 			siparis = (FrmSiparisEkrani) FrmAcilisEkrani.acilisEkrani.siparisEkranlari[selectedMasa];
 			siparis.Show();

@@ -336,7 +336,9 @@ namespace POSSession
 				s.Close();
 			}
 			catch(Exception)
-			{}
+			{
+				MessageBox.Show("Ana makine ile baglantida hata olustu, yeniden deneyiniz.");
+			}
 		}
 	}
 }
