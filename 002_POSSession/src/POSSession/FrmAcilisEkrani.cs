@@ -147,32 +147,32 @@ namespace POSSession
 		}
 		private void FrmAcilisEkrani_Load(object sender, System.EventArgs e)
 		{
-			System.IO.StreamReader deneme = new System.IO.StreamReader(configStream);
-			string deneme2;
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
+			System.IO.StreamReader sr = new System.IO.StreamReader(configStream);
+			string satir;
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
 
-			deneme2 = deneme.ReadLine();
+			satir = sr.ReadLine();
 			int currInd;
-			string celToMust;
-			while (!deneme2.Equals("---"))
+			string idStr;
+			while (!satir.Equals("---"))
 			{
-				currInd = deneme2.IndexOf("_");
-				celToMust = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				garsonlar.Add(deneme2);
-				garsonIdleri.Add((int) short.Parse(celToMust));
-				cmbGarson.Items.Add(deneme2);
-				deneme2 = deneme.ReadLine();
+				currInd = satir.IndexOf("_");
+				idStr = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				garsonlar.Add(satir);
+				garsonIdleri.Add((int) short.Parse(idStr));
+				cmbGarson.Items.Add(satir);
+				satir = sr.ReadLine();
 			}
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
 			//MASALARI ALIYOR
-			deneme2 = deneme.ReadLine();
-			while (!deneme2.Equals("---"))
+			satir = sr.ReadLine();
+			while (!satir.Equals("---"))
 			{
-				availableMasalar.Add(deneme2);
-				deneme2 = deneme.ReadLine();
+				availableMasalar.Add(satir);
+				satir = sr.ReadLine();
 			}
 			availableMasalar.Sort();
 			int i;
@@ -189,126 +189,126 @@ namespace POSSession
 				siparisEkranlari.Add(new FrmSiparisEkrani());
 			}
 
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
 			//MENUYU ALIYOR
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
 			SubMenuClass corbalarSub = new SubMenuClass();
 			corbalarSub.subMenuName = "Çorbalar";
 			string contentName;
 			string contentPrice;
-			while (!deneme2.Equals("---"))
+			while (!satir.Equals("---"))
 			{
-				currInd = deneme2.IndexOf("_");
-				celToMust = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				currInd = deneme2.IndexOf("_");
-				contentName = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				contentPrice = deneme2;
-				corbalarSub.subMenuContents.Add(new MenuContentPair(short.Parse(celToMust), contentName, contentPrice));
-				deneme2 = deneme.ReadLine();
+				currInd = satir.IndexOf("_");
+				idStr = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				currInd = satir.IndexOf("_");
+				contentName = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				contentPrice = satir;
+				corbalarSub.subMenuContents.Add(new MenuContentPair(short.Parse(idStr), contentName, contentPrice));
+				satir = sr.ReadLine();
 			}
 			menu.anaMenu.Add(corbalarSub);
 
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
 			SubMenuClass kebaplarSub = new SubMenuClass();
 			kebaplarSub.subMenuName = "Kebaplar";
-			while (!deneme2.Equals("---"))
+			while (!satir.Equals("---"))
 			{
-				currInd = deneme2.IndexOf("_");
-				celToMust = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				currInd = deneme2.IndexOf("_");
-				contentName = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				contentPrice = deneme2;
-				kebaplarSub.subMenuContents.Add(new MenuContentPair(short.Parse(celToMust), contentName, contentPrice));
-				deneme2 = deneme.ReadLine();
+				currInd = satir.IndexOf("_");
+				idStr = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				currInd = satir.IndexOf("_");
+				contentName = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				contentPrice = satir;
+				kebaplarSub.subMenuContents.Add(new MenuContentPair(short.Parse(idStr), contentName, contentPrice));
+				satir = sr.ReadLine();
 			}
 			menu.anaMenu.Add(kebaplarSub);
 
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
 			SubMenuClass pidelerSub = new SubMenuClass();
 			pidelerSub.subMenuName = "Pideler";
-			while (!deneme2.Equals("---"))
+			while (!satir.Equals("---"))
 			{
-				currInd = deneme2.IndexOf("_");
-				celToMust = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				currInd = deneme2.IndexOf("_");
-				contentName = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				contentPrice = deneme2;
-				pidelerSub.subMenuContents.Add(new MenuContentPair(short.Parse(celToMust), contentName, contentPrice));
-				deneme2 = deneme.ReadLine();
+				currInd = satir.IndexOf("_");
+				idStr = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				currInd = satir.IndexOf("_");
+				contentName = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				contentPrice = satir;
+				pidelerSub.subMenuContents.Add(new MenuContentPair(short.Parse(idStr), contentName, contentPrice));
+				satir = sr.ReadLine();
 			}
 			menu.anaMenu.Add(pidelerSub);
 
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
 			SubMenuClass tatlılarSub = new SubMenuClass();
 			tatlılarSub.subMenuName = "Tatlilar";
-			while (!deneme2.Equals("---"))
+			while (!satir.Equals("---"))
 			{
-				currInd = deneme2.IndexOf("_");
-				celToMust = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				currInd = deneme2.IndexOf("_");
-				contentName = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				contentPrice = deneme2;
-				tatlılarSub.subMenuContents.Add(new MenuContentPair(short.Parse(celToMust), contentName, contentPrice));
-				deneme2 = deneme.ReadLine();
+				currInd = satir.IndexOf("_");
+				idStr = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				currInd = satir.IndexOf("_");
+				contentName = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				contentPrice = satir;
+				tatlılarSub.subMenuContents.Add(new MenuContentPair(short.Parse(idStr), contentName, contentPrice));
+				satir = sr.ReadLine();
 			}
 			menu.anaMenu.Add(tatlılarSub);
 
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
 			SubMenuClass salatalarSub = new SubMenuClass();
 			salatalarSub.subMenuName = "Salatalar";
-			while (!deneme2.Equals("---"))
+			while (!satir.Equals("---"))
 			{
-				currInd = deneme2.IndexOf("_");
-				celToMust = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				currInd = deneme2.IndexOf("_");
-				contentName = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				contentPrice = deneme2;
-				salatalarSub.subMenuContents.Add(new MenuContentPair(short.Parse(celToMust), contentName, contentPrice));
-				deneme2 = deneme.ReadLine();
+				currInd = satir.IndexOf("_");
+				idStr = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				currInd = satir.IndexOf("_");
+				contentName = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				contentPrice = satir;
+				salatalarSub.subMenuContents.Add(new MenuContentPair(short.Parse(idStr), contentName, contentPrice));
+				satir = sr.ReadLine();
 			}
 			menu.anaMenu.Add(salatalarSub);
 
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
-			deneme2 = deneme.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
+			satir = sr.ReadLine();
 			SubMenuClass iceceklerSub = new SubMenuClass();
 			iceceklerSub.subMenuName = "Içecekler";
-			while (!deneme2.Equals("---"))
+			while (!satir.Equals("---"))
 			{
-				currInd = deneme2.IndexOf("_");
-				celToMust = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				currInd = deneme2.IndexOf("_");
-				contentName = deneme2.Substring(0, currInd);
-				deneme2 = deneme2.Remove(0, currInd+1);
-				contentPrice = deneme2;
-				iceceklerSub.subMenuContents.Add(new MenuContentPair(short.Parse(celToMust), contentName, contentPrice));
-				deneme2 = deneme.ReadLine();
+				currInd = satir.IndexOf("_");
+				idStr = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				currInd = satir.IndexOf("_");
+				contentName = satir.Substring(0, currInd);
+				satir = satir.Remove(0, currInd+1);
+				contentPrice = satir;
+				iceceklerSub.subMenuContents.Add(new MenuContentPair(short.Parse(idStr), contentName, contentPrice));
+				satir = sr.ReadLine();
 			}
 			menu.anaMenu.Add(iceceklerSub);
 			
-			deneme.Close();
+			sr.Close();
 			configStream.Close();
 		}
 
