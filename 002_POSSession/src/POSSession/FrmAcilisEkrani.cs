@@ -403,7 +403,7 @@ namespace POSSession
 			{
 				return;
 			}
-			FrmSiparisEkrani siparisEkrani = (FrmSiparisEkrani) siparisEkranlari[(int) (short.Parse(lstAcikMasalar.Items[selectedIndex].ToString()))];
+			FrmSiparisEkrani siparisEkrani = (FrmSiparisEkrani) siparisEkranlari[short.Parse(lstAcikMasalar.Items[selectedIndex].ToString())];
 			siparisEkrani.Show();
 			siparisEkrani.BringToFront();
 		}
