@@ -316,21 +316,21 @@ namespace POSSession
 			Socket s=new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 			IPEndPoint ep = new IPEndPoint(IPAddress.Parse(hostIp), port);
 			
-			byte[] sock = Encoding.ASCII.GetBytes(garsonId.ToString()+"\n");
+			byte[] sendBuffer = Encoding.ASCII.GetBytes(garsonId.ToString()+"\n");
 			
 			try
 			{
 				s.Connect(ep);
-				s.Send(sock);
-				sock = Encoding.ASCII.GetBytes(masaNo.ToString()+"\n");
-				s.Send(sock);
+				s.Send(sendBuffer);
+				sendBuffer = Encoding.ASCII.GetBytes(masaNo.ToString()+"\n");
+				s.Send(sendBuffer);
 				int elemanSayisi = lstSiparis.Items.Count;
-				sock = Encoding.ASCII.GetBytes(elemanSayisi.ToString() + "\n");
-				s.Send(sock);
+				sendBuffer = Encoding.ASCII.GetBytes(elemanSayisi.ToString() + "\n");
+				s.Send(sendBuffer);
 				for(int i=0;i<elemanSayisi;i++)
 				{
-					sock = Encoding.ASCII.GetBytes(yemekIdleri[i].ToString()+"\n");
-					s.Send(sock);
+					sendBuffer = Encoding.ASCII.GetBytes(yemekIdleri[i].ToString()+"\n");
+					s.Send(sendBuffer);
 				}
 				s.Shutdown(SocketShutdown.Both);
 				s.Close();
