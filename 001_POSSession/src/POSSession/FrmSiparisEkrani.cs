@@ -322,10 +322,10 @@ namespace POSSession
 		private void btnGonder_Click(object sender, System.EventArgs e)
 		{
 			int i;
-			int toplayici = this.yemekIdleri.Count;
-			int sayacAdedi;
+			int yemekSayisi = this.yemekIdleri.Count;
+			int oncekiIndex;
 			ArrayList butunListe=new ArrayList();
-			for(i=0 ; i<toplayici ; i++)
+			for(i=0 ; i<yemekSayisi ; i++)
 			{
 				butunListe.Add(this.yemekIdleri[i]);
 			}
@@ -336,16 +336,16 @@ namespace POSSession
 			{
 				if(oncekiYemekIdleri.Contains(butunListe[i]))
 				{
-					sayacAdedi=oncekiYemekIdleri.IndexOf(butunListe[i]);
+					oncekiIndex=oncekiYemekIdleri.IndexOf(butunListe[i]);
 					butunListe.RemoveAt(i);
-					oncekiYemekIdleri.RemoveAt(sayacAdedi);
+					oncekiYemekIdleri.RemoveAt(oncekiIndex);
 					i=-1;
 				}
 			}
 			
 			oncekiYemekIdleri.Clear();
 			
-			for(i=0 ; i < toplayici ; i++)
+			for(i=0 ; i < yemekSayisi ; i++)
 			{
 				oncekiYemekIdleri.Add(this.yemekIdleri[i]);
 			}
@@ -456,9 +456,9 @@ namespace POSSession
 
 		long gondereceginFiyatHesapla()
 		{
-			int liste=topluListe.Count;
+			int elemanSayisi=topluListe.Count;
 			toplam=0;
-			for(int i = 0; i < liste;i++)
+			for(int i = 0; i < elemanSayisi;i++)
 			{
 				for(int j=0 ; j < ((sonListe)topluListe[i]).amount;j++)
 				{
@@ -478,11 +478,11 @@ namespace POSSession
 
 				ekliyoruz.WriteLine(garsonId.ToString());
 				ekliyoruz.WriteLine(this.masaNo.ToString());
-				int liste=topluListe.Count;
-				ekliyoruz.WriteLine(liste.ToString());
+				int elemanSayisi=topluListe.Count;
+				ekliyoruz.WriteLine(elemanSayisi.ToString());
 				toplam=gondereceginFiyatHesapla();
 				ekliyoruz.WriteLine(toplam.ToString());
-				for(int i=0 ; i < liste ; i++)
+				for(int i=0 ; i < elemanSayisi ; i++)
 				{
 					ekliyoruz.WriteLine(((sonListe)topluListe[i]).id.ToString());
 					ekliyoruz.WriteLine(((sonListe)topluListe[i]).name.ToString());
@@ -523,27 +523,27 @@ namespace POSSession
 			IPEndPoint ipSiparis = new IPEndPoint (System.Net.IPAddress.Parse (hostIp), port);
 			
 			byte [] sendBuffer;
-			string siparisLerimd="1\n";
-			siparisLerimd = siparisLerimd + garsonId.ToString() + "\n";
+			string siparisMesaji="1\n";
+			siparisMesaji = siparisMesaji + garsonId.ToString() + "\n";
 		
 			try
 			{
 				siparisSocket.Connect (ipSiparis);
-				siparisLerimd = siparisLerimd + masaNo.ToString() + "\n";
-				int liste = topluListe.Count;
-				siparisLerimd = siparisLerimd + liste.ToString() + "\n";
+				siparisMesaji = siparisMesaji + masaNo.ToString() + "\n";
+				int elemanSayisi = topluListe.Count;
+				siparisMesaji = siparisMesaji + elemanSayisi.ToString() + "\n";
 				long gonderilecekToplam = gondereceginFiyatHesapla();
-				siparisLerimd = siparisLerimd + gonderilecekToplam.ToString() + "\n";
+				siparisMesaji = siparisMesaji + gonderilecekToplam.ToString() + "\n";
 
-				for(int i=0 ; i < liste ; i++)
+				for(int i=0 ; i < elemanSayisi ; i++)
 				{
-					siparisLerimd = siparisLerimd + ((sonListe)topluListe[i]).id.ToString() + "\n";
-					siparisLerimd = siparisLerimd + ((sonListe)topluListe[i]).name.ToString() + "\n";
-					siparisLerimd = siparisLerimd + ((sonListe)topluListe[i]).amount.ToString() + "\n";
-					siparisLerimd = siparisLerimd + ((sonListe)topluListe[i]).price.ToString() + "\n";
-					siparisLerimd = siparisLerimd + ((sonListe)topluListe[i]).note.ToString() + "\n";
+					siparisMesaji = siparisMesaji + ((sonListe)topluListe[i]).id.ToString() + "\n";
+					siparisMesaji = siparisMesaji + ((sonListe)topluListe[i]).name.ToString() + "\n";
+					siparisMesaji = siparisMesaji + ((sonListe)topluListe[i]).amount.ToString() + "\n";
+					siparisMesaji = siparisMesaji + ((sonListe)topluListe[i]).price.ToString() + "\n";
+					siparisMesaji = siparisMesaji + ((sonListe)topluListe[i]).note.ToString() + "\n";
 				}
-				sendBuffer = Encoding.ASCII.GetBytes (siparisLerimd);
+				sendBuffer = Encoding.ASCII.GetBytes (siparisMesaji);
 				siparisSocket.Send (sendBuffer);
 				siparisSocket.Shutdown (System.Net.Sockets.SocketShutdown.Both);
 				siparisSocket.Close ();
