@@ -635,17 +635,17 @@ namespace POSSession{
 					masaNo = short.Parse(masa);
 					masa = "_default";
 
-					FrmSiparisEkrani tem = (FrmSiparisEkrani)siparisEkranlari[masaNo];
-					tem.masaNo = masaNo;
-					tem.garson = garson;
+					FrmSiparisEkrani siparisEkrani = (FrmSiparisEkrani)siparisEkranlari[masaNo];
+					siparisEkrani.masaNo = masaNo;
+					siparisEkrani.garson = garson;
 					garson = "_default";
 
 					cmbGarson.Items.Clear();
 					int x = garsonlar.Count;
 					for(int i=0;i<x;i++)
 						cmbGarson.Items.Add(garsonlar[i]);
-					tem.Show();
-					tem.BringToFront();
+					siparisEkrani.Show();
+					siparisEkrani.BringToFront();
 				}
 				else
 					MessageBox.Show("Sectiginiz masa su an dolu, yeni bir masa seciniz.");
