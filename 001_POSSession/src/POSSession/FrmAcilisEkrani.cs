@@ -165,7 +165,7 @@ namespace POSSession{
 		//eski formatli config dosyasini okur
 		private void configDosyasiOku(){
 			FileStream fs = new FileStream("\\Program Files\\POSSession\\config.txt", FileMode.Open,FileAccess.Read);
-			int menuIdisi,width;
+			int menuIdisi,isaretYeri;
 			string menuContentName;
 			string menuContentPrice; 
 
@@ -182,12 +182,12 @@ namespace POSSession{
 			baslangicStr = sr.ReadLine();
 			while(!baslangicStr.Equals("---")){
 				//garson id den sonra gelen "_" isaretinin yerini buluyoruz
-				width =baslangicStr.IndexOf("_");
+				isaretYeri =baslangicStr.IndexOf("_");
 				
 				//ilk sırada bulunan garson id bilgisini ayiriyoruz
-				x = (short.Parse(baslangicStr.Substring(0,width )));
+				x = (short.Parse(baslangicStr.Substring(0,isaretYeri )));
 				
-				baslangicStr = baslangicStr.Remove(0,width+1);
+				baslangicStr = baslangicStr.Remove(0,isaretYeri+1);
 				
 				cmbGarson.Items.Add(baslangicStr);
 				
