@@ -117,8 +117,7 @@ namespace POSSession
 		private void lstMasa_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			int i,j,masa=short.Parse((string)(lstMasa.SelectedItem));
-			bool temp=FrmAcilisEkrani.acilisEkrani.availableControl(masa.ToString());
-			if(temp)
+			if(FrmAcilisEkrani.acilisEkrani.availableControl(masa.ToString()))
 			{
 				FrmSiparisEkrani ekran = (FrmSiparisEkrani) (FrmAcilisEkrani.acilisEkrani.siparisEkranlari[masaNo]);
 				ekran.masaNo = masa;
