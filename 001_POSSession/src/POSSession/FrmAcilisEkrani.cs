@@ -109,7 +109,7 @@ namespace POSSession{
 			this.lblMasa.Location = new System.Drawing.Point(8, 48);
 			this.lblMasa.Size = new System.Drawing.Size(224, 20);
 			this.lblMasa.Text = "Masa Seçiniz";
-			this.lblMasa.ParentChanged += new System.EventHandler(this.label2_ParentChanged);
+			this.lblMasa.ParentChanged += new System.EventHandler(this.lblMasa_ParentChanged);
 			// 
 			// lblGarson
 			// 
@@ -534,7 +534,7 @@ namespace POSSession{
 			configFileOku();
 		}
 
-		private void label2_ParentChanged(object sender, System.EventArgs e){
+		private void lblMasa_ParentChanged(object sender, System.EventArgs e){
 		
 		}
 

@@ -96,7 +96,7 @@ namespace POSSession
 			this.lblMasa.Location = new System.Drawing.Point(8, 48);
 			this.lblMasa.Size = new System.Drawing.Size(224, 20);
 			this.lblMasa.Text = "Masa Seçiniz";
-			this.lblMasa.ParentChanged += new System.EventHandler(this.label2_ParentChanged);
+			this.lblMasa.ParentChanged += new System.EventHandler(this.lblMasa_ParentChanged);
 			//
 			// lblGarson
 			//
@@ -312,7 +312,7 @@ namespace POSSession
 			configStream.Close();
 		}
 
-		private void label2_ParentChanged(object sender, System.EventArgs e)
+		private void lblMasa_ParentChanged(object sender, System.EventArgs e)
 		{
 		
 		}
